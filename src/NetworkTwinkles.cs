@@ -25,10 +25,12 @@ namespace Varwin.Types.Twinkles_a7918ec63dc44fc59601dace3820310a
             }
             else
             {
-                // Only clients apply changes; the server is the source of these values and must
-                // not have them written back.
+                // Only clients apply the spawned values and later changes; the server is the source
+                // of these values and must not have them written back.
                 ParticlesLifetime.OnValueChanged += OnParticlesLifetimeChanged;
                 Radius.OnValueChanged += OnRadiusChanged;
+                targetBehaviour.ParticlesLifetime = ParticlesLifetime.Value;
+                targetBehaviour.Radius = Radius.Value;
             }
         }
 

@@ -11,6 +11,7 @@ public class NetworkTwinklesTests
         server.Radius = 1.5f;
         server.gameObject.SendMessage("FixedUpdate");
         Twinkles client = Host.Spawn(server);
+        Assert.Equal(1.5f, client.Radius);
 
         server.ParticlesLifetime = 0.0005f;
         server.gameObject.SendMessage("FixedUpdate");
